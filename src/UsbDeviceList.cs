@@ -41,10 +41,10 @@ partial class UsbDeviceList : System.Collections.IEnumerable
             UsbDeviceList presentList = new UsbDeviceList(true);
             foreach (UsbDeviceEntry usbDeviceEntry in presentList)  // all these item are there in the list
             {
-                // Throws KeyNotFoundException if a present device is missing from the full
-                // enumeration, e.g. one plugged in between the two passes.
-                UsbDeviceEntry useThisItem = m_usbDevices[usbDeviceEntry.ItemId];
-                useThisItem.IsPresent = true;
+                // Skips a present device missing from the full enumeration, e.g. one plugged in
+                // between the two passes.
+                if (m_usbDevices.TryGetValue(usbDeviceEntry.ItemId, out UsbDeviceEntry useThisItem))
+                    useThisItem.IsPresent = true;
             }
         }
     }
